@@ -747,7 +747,7 @@ namespace HuaweiUpdateExtractor
             // selected.HasValue implies at least one selected row.
             listViewFilesRepack.Items.Cast<ListViewItem>().Where(l => l.StateImageIndex == 2).ToList().ForEach(l => l.StateImageIndex = -1);
             ListViewItem item = listViewFilesRepack.SelectedItems.Cast<ListViewItem>().First();
-            item.StateImageIndex = 2;
+            item.StateImageIndex = file == null || file.Filetype != FileType.Checksum ? 2 : -1;
             listViewFilesRepack.Refresh();
         }
 
@@ -786,7 +786,7 @@ namespace HuaweiUpdateExtractor
 
             listViewFilesRepack.Items.Cast<ListViewItem>().Where(l => l.StateImageIndex == 1).ToList().ForEach(l => l.StateImageIndex = -1);
             ListViewItem item = listViewFilesRepack.SelectedItems.Cast<ListViewItem>().First();
-            item.StateImageIndex = 1;
+            item.StateImageIndex = file == null || file.Filetype != FileType.Signature ? 1 : -1;
             listViewFilesRepack.Refresh();
         }
 
@@ -801,6 +801,8 @@ namespace HuaweiUpdateExtractor
         private void LoadSettings()
         {
             Size = Settings.Default.WindowSize;
+            // Mono centres a CenterScreen form again after Load; Manual keeps the saved place.
+            StartPosition = FormStartPosition.Manual;
             Location = Settings.Default.WindowLocation;
 
             // A saved position beyond the virtual screen is centred on the primary monitor. For
