@@ -122,7 +122,6 @@ namespace HuaweiUpdateExtractor.Core
             var stream = new MemoryStream();
             var writer = new BinaryWriter(stream);
 
-            Array.Copy(BitConverter.GetBytes(HeaderLength), 0, _fields, 4, 4);
             writer.Write(_fields);
 
             foreach (ushort checksum in _checksums)
@@ -161,6 +160,7 @@ namespace HuaweiUpdateExtractor.Core
             }
 
             _checksums = checksums.ToArray();
+            Array.Copy(BitConverter.GetBytes(HeaderLength), 0, _fields, 4, 4);
             Array.Copy(BitConverter.GetBytes((uint)size), 0, _fields, 24, 4);
             Array.Copy(BitConverter.GetBytes(ComputeHeaderChecksum()), 0, _fields, 92, 2);
         }
