@@ -934,7 +934,8 @@ namespace HuaweiUpdateExtractor
         /// <summary>
         /// Column 0 compares the sequence as a number rather than as hex text, column 1 compares
         /// the name ordinally and case-sensitively, and column 2 compares the byte size rather than
-        /// the formatted text. Tag must be an offset/header pair, or the cast throws.
+        /// the formatted text. The other columns compare their text as column 1 does. Tag must be
+        /// an offset/header pair, or the cast throws.
         /// </summary>
         private class ListViewExtractComparer : IComparer
         {
@@ -962,6 +963,7 @@ namespace HuaweiUpdateExtractor
                         break;
 
                     case 1:
+                    default:
                         result = string.Compare(itemX.SubItems[_col].Text, itemY.SubItems[_col].Text, StringComparison.Ordinal);
                         break;
 
@@ -1008,6 +1010,7 @@ namespace HuaweiUpdateExtractor
                         break;
 
                     case 1:
+                    default:
                         result = string.Compare(itemX.SubItems[_col].Text, itemY.SubItems[_col].Text, StringComparison.Ordinal);
                         break;
 
