@@ -1046,8 +1046,8 @@ namespace HuaweiUpdateExtractor
         private ToolStripMenuItem toolStripMenuItemExtractAll;
         private ColumnHeader columnHeader6;
         private TabControl tabControl;
-        private TabPage tabPage1;
-        private TabPage tabPage2;
+        private TabPage tabPageExtract;
+        private TabPage tabPageRepack;
         private ImageList imageList;
         private ToolStripStatusLabel toolStripStatusLabelExtract;
         private ToolStripStatusLabel toolStripStatusLabelRepack;
@@ -1065,18 +1065,18 @@ namespace HuaweiUpdateExtractor
         private ContextMenuStrip contextMenuStripRepack;
         private ToolStripMenuItem toolStripMenuItemRepack;
         private ToolStripMenuItem toolStripMenuItemRepackAll;
-        private TabPage tabPage3;
+        private TabPage tabPageSettings;
         private GroupBox groupBoxExtract;
         private ComboBox comboBoxCompressionLevel;
         private CheckBox checkBoxExtractVerifyFile;
         private CheckBox checkBoxExtractVerifyHeader;
-        private Label label1;
+        private Label labelCompressionLevel;
         private GroupBox groupBoxRepack;
         private CheckBox checkBoxRepackVerifyHeader;
         private Button buttonSettingsSave;
         private Label labelDevice;
         private ComboBox comboBoxProfile;
-        private GroupBox groupBox1;
+        private GroupBox groupBoxProfile;
         private ToolStripMenuItem toolStripMenuItemChecksum;
         private ToolStripMenuItem toolStripMenuItemSignature;
         private GroupBox groupBoxSign;
@@ -1127,9 +1127,9 @@ namespace HuaweiUpdateExtractor
             this.toolStripStatusLabelExtract = new ToolStripStatusLabel();
             this.toolStripStatusLabelRepack = new ToolStripStatusLabel();
             this.tabControl = new TabControl();
-            this.tabPage1 = new TabPage();
+            this.tabPageExtract = new TabPage();
             this.groupBoxUpdateFile = new GroupBox();
-            this.tabPage2 = new TabPage();
+            this.tabPageRepack = new TabPage();
             this.groupBoxPath = new GroupBox();
             this.textBoxPath = new TextBox();
             this.buttonBrowseRepack = new Button();
@@ -1146,7 +1146,7 @@ namespace HuaweiUpdateExtractor
             this.toolStripMenuItemRepackAll = new ToolStripMenuItem();
             this.toolStripMenuItemChecksum = new ToolStripMenuItem();
             this.toolStripMenuItemSignature = new ToolStripMenuItem();
-            this.tabPage3 = new TabPage();
+            this.tabPageSettings = new TabPage();
             this.groupBoxSign = new GroupBox();
             this.buttonKeyFile = new Button();
             this.textBoxKeyFile = new TextBox();
@@ -1159,26 +1159,26 @@ namespace HuaweiUpdateExtractor
             this.checkBoxRepackVerifyHeader = new CheckBox();
             this.groupBoxExtract = new GroupBox();
             this.checkBoxKeepTimestamps = new CheckBox();
-            this.label1 = new Label();
+            this.labelCompressionLevel = new Label();
             this.comboBoxCompressionLevel = new ComboBox();
             this.checkBoxExtractVerifyFile = new CheckBox();
             this.checkBoxExtractVerifyHeader = new CheckBox();
             this.labelDevice = new Label();
             this.comboBoxProfile = new ComboBox();
-            this.groupBox1 = new GroupBox();
+            this.groupBoxProfile = new GroupBox();
             this.contextMenuStripExtract.SuspendLayout();
             this.statusStrip.SuspendLayout();
             this.tabControl.SuspendLayout();
-            this.tabPage1.SuspendLayout();
+            this.tabPageExtract.SuspendLayout();
             this.groupBoxUpdateFile.SuspendLayout();
-            this.tabPage2.SuspendLayout();
+            this.tabPageRepack.SuspendLayout();
             this.groupBoxPath.SuspendLayout();
             this.contextMenuStripRepack.SuspendLayout();
-            this.tabPage3.SuspendLayout();
+            this.tabPageSettings.SuspendLayout();
             this.groupBoxSign.SuspendLayout();
             this.groupBoxRepack.SuspendLayout();
             this.groupBoxExtract.SuspendLayout();
-            this.groupBox1.SuspendLayout();
+            this.groupBoxProfile.SuspendLayout();
             this.SuspendLayout();
             // 
             // buttonBrowseExtract
@@ -1241,7 +1241,7 @@ namespace HuaweiUpdateExtractor
             // contextMenuStripExtract
             // 
             this.contextMenuStripExtract.Items.AddRange(new ToolStripItem[] { this.toolStripMenuItemExtract, this.toolStripMenuItemExtractAll, this.toolStripMenuItemCreate });
-            this.contextMenuStripExtract.Name = "contextMenuStrip";
+            this.contextMenuStripExtract.Name = "contextMenuStripExtract";
             this.contextMenuStripExtract.Size = new Size(214, 76);
             // 
             // toolStripMenuItemExtract
@@ -1296,9 +1296,9 @@ namespace HuaweiUpdateExtractor
             // tabControl
             // 
             this.tabControl.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            this.tabControl.Controls.Add(this.tabPage1);
-            this.tabControl.Controls.Add(this.tabPage2);
-            this.tabControl.Controls.Add(this.tabPage3);
+            this.tabControl.Controls.Add(this.tabPageExtract);
+            this.tabControl.Controls.Add(this.tabPageRepack);
+            this.tabControl.Controls.Add(this.tabPageSettings);
             this.tabControl.Location = new Point(5, 61);
             this.tabControl.Name = "tabControl";
             this.tabControl.SelectedIndex = 0;
@@ -1306,18 +1306,18 @@ namespace HuaweiUpdateExtractor
             this.tabControl.TabIndex = 6;
             this.tabControl.SelectedIndexChanged += TabControlSelectIndexChanged;
             // 
-            // tabPage1
+            // tabPageExtract
             // 
-            this.tabPage1.BackColor = Color.WhiteSmoke;
-            this.tabPage1.BorderStyle = BorderStyle.FixedSingle;
-            this.tabPage1.Controls.Add(this.groupBoxUpdateFile);
-            this.tabPage1.Controls.Add(this.listViewFilesExtract);
-            this.tabPage1.Location = new Point(4, 25);
-            this.tabPage1.Name = "tabPage1";
-            this.tabPage1.Padding = new Padding(3);
-            this.tabPage1.Size = new Size(978, 446);
-            this.tabPage1.TabIndex = 0;
-            this.tabPage1.Text = "Extract";
+            this.tabPageExtract.BackColor = Color.WhiteSmoke;
+            this.tabPageExtract.BorderStyle = BorderStyle.FixedSingle;
+            this.tabPageExtract.Controls.Add(this.groupBoxUpdateFile);
+            this.tabPageExtract.Controls.Add(this.listViewFilesExtract);
+            this.tabPageExtract.Location = new Point(4, 25);
+            this.tabPageExtract.Name = "tabPageExtract";
+            this.tabPageExtract.Padding = new Padding(3);
+            this.tabPageExtract.Size = new Size(978, 446);
+            this.tabPageExtract.TabIndex = 0;
+            this.tabPageExtract.Text = "Extract";
             // 
             // groupBoxUpdateFile
             // 
@@ -1331,18 +1331,18 @@ namespace HuaweiUpdateExtractor
             this.groupBoxUpdateFile.TabStop = false;
             this.groupBoxUpdateFile.Text = "Update file";
             // 
-            // tabPage2
+            // tabPageRepack
             // 
-            this.tabPage2.BackColor = Color.WhiteSmoke;
-            this.tabPage2.BorderStyle = BorderStyle.FixedSingle;
-            this.tabPage2.Controls.Add(this.groupBoxPath);
-            this.tabPage2.Controls.Add(this.listViewFilesRepack);
-            this.tabPage2.Location = new Point(4, 25);
-            this.tabPage2.Name = "tabPage2";
-            this.tabPage2.Padding = new Padding(3);
-            this.tabPage2.Size = new Size(978, 446);
-            this.tabPage2.TabIndex = 1;
-            this.tabPage2.Text = "Repack";
+            this.tabPageRepack.BackColor = Color.WhiteSmoke;
+            this.tabPageRepack.BorderStyle = BorderStyle.FixedSingle;
+            this.tabPageRepack.Controls.Add(this.groupBoxPath);
+            this.tabPageRepack.Controls.Add(this.listViewFilesRepack);
+            this.tabPageRepack.Location = new Point(4, 25);
+            this.tabPageRepack.Name = "tabPageRepack";
+            this.tabPageRepack.Padding = new Padding(3);
+            this.tabPageRepack.Size = new Size(978, 446);
+            this.tabPageRepack.TabIndex = 1;
+            this.tabPageRepack.Text = "Repack";
             // 
             // groupBoxPath
             // 
@@ -1445,19 +1445,19 @@ namespace HuaweiUpdateExtractor
             this.toolStripMenuItemSignature.Text = "Toggle signature";
             this.toolStripMenuItemSignature.Click += ToolStripMenuItemSignatureClick;
             // 
-            // tabPage3
+            // tabPageSettings
             // 
-            this.tabPage3.BackColor = Color.WhiteSmoke;
-            this.tabPage3.BorderStyle = BorderStyle.FixedSingle;
-            this.tabPage3.Controls.Add(this.groupBoxSign);
-            this.tabPage3.Controls.Add(this.buttonSettingsSave);
-            this.tabPage3.Controls.Add(this.groupBoxRepack);
-            this.tabPage3.Controls.Add(this.groupBoxExtract);
-            this.tabPage3.Location = new Point(4, 25);
-            this.tabPage3.Name = "tabPage3";
-            this.tabPage3.Size = new Size(978, 446);
-            this.tabPage3.TabIndex = 2;
-            this.tabPage3.Text = "Settings";
+            this.tabPageSettings.BackColor = Color.WhiteSmoke;
+            this.tabPageSettings.BorderStyle = BorderStyle.FixedSingle;
+            this.tabPageSettings.Controls.Add(this.groupBoxSign);
+            this.tabPageSettings.Controls.Add(this.buttonSettingsSave);
+            this.tabPageSettings.Controls.Add(this.groupBoxRepack);
+            this.tabPageSettings.Controls.Add(this.groupBoxExtract);
+            this.tabPageSettings.Location = new Point(4, 25);
+            this.tabPageSettings.Name = "tabPageSettings";
+            this.tabPageSettings.Size = new Size(978, 446);
+            this.tabPageSettings.TabIndex = 2;
+            this.tabPageSettings.Text = "Settings";
             // 
             // groupBoxSign
             // 
@@ -1572,7 +1572,7 @@ namespace HuaweiUpdateExtractor
             // 
             this.groupBoxExtract.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.groupBoxExtract.Controls.Add(this.checkBoxKeepTimestamps);
-            this.groupBoxExtract.Controls.Add(this.label1);
+            this.groupBoxExtract.Controls.Add(this.labelCompressionLevel);
             this.groupBoxExtract.Controls.Add(this.comboBoxCompressionLevel);
             this.groupBoxExtract.Controls.Add(this.checkBoxExtractVerifyFile);
             this.groupBoxExtract.Controls.Add(this.checkBoxExtractVerifyHeader);
@@ -1594,14 +1594,14 @@ namespace HuaweiUpdateExtractor
             this.checkBoxKeepTimestamps.UseVisualStyleBackColor = true;
             this.checkBoxKeepTimestamps.CheckedChanged += CheckBoxKeepTimestampsCheckedChanged;
             // 
-            // label1
+            // labelCompressionLevel
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new Point(6, 106);
-            this.label1.Name = "label1";
-            this.label1.Size = new Size(149, 17);
-            this.label1.TabIndex = 3;
-            this.label1.Text = "Zip compression level:";
+            this.labelCompressionLevel.AutoSize = true;
+            this.labelCompressionLevel.Location = new Point(6, 106);
+            this.labelCompressionLevel.Name = "labelCompressionLevel";
+            this.labelCompressionLevel.Size = new Size(149, 17);
+            this.labelCompressionLevel.TabIndex = 3;
+            this.labelCompressionLevel.Text = "Zip compression level:";
             // 
             // comboBoxCompressionLevel
             // 
@@ -1655,23 +1655,23 @@ namespace HuaweiUpdateExtractor
             this.comboBoxProfile.TabIndex = 3;
             this.comboBoxProfile.SelectedValueChanged += ComboBoxProfileSelectedValueChanged;
             // 
-            // groupBox1
+            // groupBoxProfile
             // 
-            this.groupBox1.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-            this.groupBox1.Controls.Add(this.comboBoxProfile);
-            this.groupBox1.Location = new Point(5, -1);
-            this.groupBox1.Name = "groupBox1";
-            this.groupBox1.Size = new Size(983, 56);
-            this.groupBox1.TabIndex = 7;
-            this.groupBox1.TabStop = false;
-            this.groupBox1.Text = "Profile";
+            this.groupBoxProfile.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+            this.groupBoxProfile.Controls.Add(this.comboBoxProfile);
+            this.groupBoxProfile.Location = new Point(5, -1);
+            this.groupBoxProfile.Name = "groupBoxProfile";
+            this.groupBoxProfile.Size = new Size(983, 56);
+            this.groupBoxProfile.TabIndex = 7;
+            this.groupBoxProfile.TabStop = false;
+            this.groupBoxProfile.Text = "Profile";
             // 
             // MainForm
             // 
             this.AutoScaleDimensions = new SizeF(8F, 16F);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(995, 564);
-            this.Controls.Add(this.groupBox1);
+            this.Controls.Add(this.groupBoxProfile);
             this.Controls.Add(this.labelDevice);
             this.Controls.Add(this.statusStrip);
             this.Controls.Add(this.tabControl);
@@ -1685,21 +1685,21 @@ namespace HuaweiUpdateExtractor
             this.statusStrip.ResumeLayout(false);
             this.statusStrip.PerformLayout();
             this.tabControl.ResumeLayout(false);
-            this.tabPage1.ResumeLayout(false);
+            this.tabPageExtract.ResumeLayout(false);
             this.groupBoxUpdateFile.ResumeLayout(false);
             this.groupBoxUpdateFile.PerformLayout();
-            this.tabPage2.ResumeLayout(false);
+            this.tabPageRepack.ResumeLayout(false);
             this.groupBoxPath.ResumeLayout(false);
             this.groupBoxPath.PerformLayout();
             this.contextMenuStripRepack.ResumeLayout(false);
-            this.tabPage3.ResumeLayout(false);
+            this.tabPageSettings.ResumeLayout(false);
             this.groupBoxSign.ResumeLayout(false);
             this.groupBoxSign.PerformLayout();
             this.groupBoxRepack.ResumeLayout(false);
             this.groupBoxRepack.PerformLayout();
             this.groupBoxExtract.ResumeLayout(false);
             this.groupBoxExtract.PerformLayout();
-            this.groupBox1.ResumeLayout(false);
+            this.groupBoxProfile.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();
         }
