@@ -13,8 +13,7 @@ namespace HuaweiUpdateExtractor
 		{
 			// The usage text shows the running executable's name, so it stays correct if the file
 			// is renamed.
-			var process = Process.GetCurrentProcess();
-			var processName = process.ProcessName;
+			var processName = Process.GetCurrentProcess().ProcessName;
 
 			Console.WriteLine("{0} extract input output [profile]", processName);
 			Console.WriteLine("{0} repack input output [profile]", processName);

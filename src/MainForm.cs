@@ -312,8 +312,6 @@ namespace HuaweiUpdateExtractor
         /// </summary>
         private void LoadExtractItems()
         {
-            HuaweiExtract extract;
-
             try
             {
                 lock (this)
@@ -323,7 +321,7 @@ namespace HuaweiUpdateExtractor
                         listViewFilesExtract.Items.Clear();
                     });
 
-                    extract = new HuaweiExtract(textBoxUpdateFile.Text, _extractFiles);
+                    var extract = new HuaweiExtract(textBoxUpdateFile.Text, _extractFiles);
                     extract.OnLoadFile += OnLoadFile;
 
                     // Each key is the file offset of an image. It is used below as the stream
@@ -342,8 +340,6 @@ namespace HuaweiUpdateExtractor
                         {
                             listViewFilesExtract.Items.AddRange(headers.Select(h =>
                                 {
-                                    ListViewItem item;
-
                                     file.BaseStream.Position = h.Key;
                                     // At most 4096 bytes are read per image. For example, a
                                     // 100-byte image reads 100 bytes and a 10 MB image reads 4096.
@@ -351,7 +347,7 @@ namespace HuaweiUpdateExtractor
                                     // overflow.
                                     byte[] buffer = file.ReadBytes((int)(h.Value.FileSize > 4096 ? 4096 : h.Value.FileSize));
                                     string type = Magic.Buffer(buffer);
-                                    item = CreateItemFromHeaderSelection(h);
+                                    ListViewItem item = CreateItemFromHeaderSelection(h);
 
                                     // In case we have a status from the device profile concat the mime-type.
                                     if (!string.IsNullOrEmpty(item.ToolTipText))
@@ -469,7 +465,7 @@ namespace HuaweiUpdateExtractor
         /// Progress within the current file. For example, offset 512 of size 2048 gives 25. The
         /// double cast avoids integer division, which would show 0 until the end.
         /// </summary>
-        private void OnLoadFile(object e, FileArgs args)
+        private void OnLoadFile(object sender, FileArgs args)
         {
             UpdateExtractStatus("Loading: {0}% - Files: {1} - Profile: {2}", (int)((double)args.CurrentOffset / args.CurrentSize * 100), args.TotalSize, _extractProfile.Name);
         }
@@ -544,8 +540,6 @@ namespace HuaweiUpdateExtractor
 
         private void LoadRepackItems()
         {
-            HuaweiRepack repack;
-
             try
             {
                 lock (this)
@@ -555,7 +549,7 @@ namespace HuaweiUpdateExtractor
                         listViewFilesRepack.Items.Clear();
                     });
 
-                    repack = new HuaweiRepack(textBoxPath.Text, null);
+                    var repack = new HuaweiRepack(textBoxPath.Text, null);
                     repack.OnLoadFile += OnLoadPath;
 
                     var files = repack.CollectFiles(Settings.Default.RepackVerifyHeader);
@@ -690,7 +684,7 @@ namespace HuaweiUpdateExtractor
             RepackFiles(files);
         }
 
-        private void OnLoadPath(object e, FileArgs args)
+        private void OnLoadPath(object sender, FileArgs args)
         {
             // Progress over the whole folder. For example, 3 of 12 gives 25.
             UpdateRepackStatus("Loading: {0}% - Files: {1} - Profile: {2}", (int)((double)args.TotalOffset / args.TotalSize * 100), args.TotalSize, _repackProfile.Name);
@@ -950,7 +944,7 @@ namespace HuaweiUpdateExtractor
 
             public int Compare(object x, object y)
             {
-                int result = -1;
+                int result;
                 var itemX = (ListViewItem)x;
                 var itemY = (ListViewItem)y;
                 var headerX = (KeyValuePair<Int64, FileHeader>)itemX.Tag;
@@ -997,7 +991,7 @@ namespace HuaweiUpdateExtractor
 
             public int Compare(object x, object y)
             {
-                int result = -1;
+                int result;
                 var itemX = (ListViewItem)x;
                 var itemY = (ListViewItem)y;
                 var headerX = (KeyValuePair<string, FileHeader>)itemX.Tag;
